@@ -15,12 +15,14 @@ public class OnCollision : MonoBehaviour {
     public GameObject Prompt;
 
     /// <summary>
-    /// Shows Prompt when an object tagged "Player" touches this one. Nothing here hides it again.
+    /// Shows Prompt when an object tagged "Player" touches this one, and records this gate as the
+    /// one TopDownToCar enters. Nothing here hides it again.
     /// </summary>
     void OnCollisionEnter(Collision col)
     {
         if(col.gameObject.tag=="Player")
         {
+            GameManager.Current_Car_Gate = gameObject;
             if (!Prompt.activeInHierarchy)
             {
                 Prompt.SetActive(true);
