@@ -279,16 +279,16 @@ public class GameManager : MonoBehaviour
         }
 
         // RemoveFallow is static, so the state change is deferred to this Update. It is applied to
-        // Small_Brother's v_AICompanion.
+        // Companion_Small_Brother's v_AICompanion.
         if (UpdateFallowState)
         {
             if (Fallow_Player == true)
             {
-                Small_Brother.GetComponent<v_AICompanion>().companionState = v_AICompanion.CompanionState.Follow;
+                Companion_Small_Brother.GetComponent<v_AICompanion>().companionState = v_AICompanion.CompanionState.Follow;
             }
             else
             {
-                Small_Brother.GetComponent<v_AICompanion>().companionState = v_AICompanion.CompanionState.Stay;
+                Companion_Small_Brother.GetComponent<v_AICompanion>().companionState = v_AICompanion.CompanionState.Stay;
             }
             UpdateFallowState = false;
         }
