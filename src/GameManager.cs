@@ -90,11 +90,13 @@ public class GameManager : MonoBehaviour
             _Companion = Companion;
         }
 
-        // Statics survive scene loads, so these are reset here. Level_Complete, Level_Failed,
-        // IsCrouch, EnemiesKilled and the other statics are not reset.
+        // Statics survive scene loads, so these are reset here. Level_Complete, Level_Failed and
+        // the other statics are not reset.
         Run_ = false;
         GameOver = false;
         AllowMovement = true;
+        EnemiesKilled = 0;
+        IsCrouch = false;
 
         // Select_Player reads uicontroller directly because UC is assigned only after this call.
         Select_Player();
