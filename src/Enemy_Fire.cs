@@ -36,10 +36,6 @@ public class Enemy_Fire : MonoBehaviour
 
     public void Shoot()
     {
-        // forward is read before the LookAt turn below, so the ray uses last frame's facing unless
-        // Origin is unparented from this transform.
-        Vector3 forward = Origin.transform.TransformDirection(Vector3.forward);
-
         if(Companion != null) // If Companion In Scene then do the Math
         {
             // With a companion present, each shot picks the companion or the player with equal
@@ -57,6 +53,9 @@ public class Enemy_Fire : MonoBehaviour
         {
             transform.LookAt(Player.transform); // If no Companion then look at player always
         }
+
+        // forward is read after the turn, so the ray goes where the guard now faces.
+        Vector3 forward = Origin.transform.TransformDirection(Vector3.forward);
 
 
         if (Muzzle != null)
