@@ -32,8 +32,8 @@ public class Fade_Call : MonoBehaviour
         if( Change_Instructions == true)
         {
             GameManager.Change_Task(Text_Instruction);
-            // This leaves the flag true, so the task text is set again on every enable.
-            Change_Instructions = true;
+            // Cleared once used, so a later enable leaves a newer task as it is.
+            Change_Instructions = false;
         }
     }
 
