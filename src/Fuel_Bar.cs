@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Target fuel drops by one every four seconds and the bar slides toward it. Failure comes when the
-/// target reaches zero.
+/// target reaches zero or goes below it.
 /// </summary>
 public class Fuel_Bar : MonoBehaviour
 {
@@ -37,9 +37,8 @@ public class Fuel_Bar : MonoBehaviour
    public IEnumerator Fuel()
     {
        yield return new WaitForSeconds(4f);
-       // Exact equality holds only if Total_Fuel is a whole number. Otherwise the target steps
-       // past zero and never fails.
-       if(Target_FillAmount == 0)
+       // A Total_Fuel that is not a whole number steps the target past zero, so below counts too.
+       if(Target_FillAmount <= 0)
         {
             GameManager.LevelFailed_Cause = "You are too low on fuel";
             GameManager.Level_Failed = true;
