@@ -117,7 +117,7 @@ public static class Program
         return float.Parse(text, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Each active object under a canvas, with its text, sprite, fill or alpha.</summary>
+    /// <summary>Each active object under a canvas, with its text, sprite, fill, alpha or lock.</summary>
     static void Show(Transform t, int depth)
     {
         if (!t.gameObject.activeSelf)
@@ -142,6 +142,10 @@ public static class Program
         if (image != null && image.canvasRenderer.GetAlpha() < 1f)
         {
             line += " alpha " + image.canvasRenderer.GetAlpha().ToString("0.##", CultureInfo.InvariantCulture);
+        }
+        if (t.GetComponent<Button>()?.interactable == false)
+        {
+            line += " locked";
         }
         Console.WriteLine(line);
         foreach (Transform child in t)
