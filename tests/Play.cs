@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -11,12 +12,19 @@ using Xunit;
 /// <summary>Plays the example's scenes through the host's side, as the example does.</summary>
 public abstract class Play
 {
-    /// <summary>A fresh start of the program at this build index.</summary>
-    protected static void Load(int scene)
+    /// <summary>A fresh start of the program at this build index; menuScreen is the panel a level asked for.</summary>
+    protected static void Load(int scene, string menuScreen = "")
     {
-        GameManager.MenuScreen = string.Empty;
+        GameManager.MenuScreen = menuScreen;
         GameManager.Level_Complete = GameManager.Level_Failed = false;
         Host.Start(Scenes.BuildList, scene);
+    }
+
+    /// <summary>Loads a scene as the game does, keeping PlayerPrefs and statics.</summary>
+    protected static void Open(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Wait(0.02f);
     }
 
     /// <summary>Loads the level, taps Start at once and steps through its story to the HUD.</summary>
@@ -38,6 +46,8 @@ public abstract class Play
     protected static void Send(string name, string method, object arg = null) => O(name).SendMessage(method, arg);
     protected static void Wait(float seconds) => Host.Wait(seconds);
     protected static void Enter(string zone, string who = "Big_Brother") => Host.Contact("OnTriggerEnter", O(zone), O(who));
+    protected static void Leave(string zone) => Host.Contact("OnTriggerExit", O(zone), O("Big_Brother"));
+    protected static string Scene => SceneManager.GetActiveScene().name;
 
     protected static void Key(KeyCode key)
     {
