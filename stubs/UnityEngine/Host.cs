@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Host
     {
-        public const float FrameTime = 0.02f;
+        const double FrameTime = 0.02;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -89,8 +89,8 @@ namespace UnityEngine
             keys.Clear();
             keys.UnionWith(pressed);
             pressed.Clear();
-            Time.deltaTime = FrameTime * Time.timeScale;
-            now += 0.02 * Time.timeScale;
+            Time.deltaTime = (float)(FrameTime * Time.timeScale);
+            now += FrameTime * Time.timeScale;
 
             var running = behaviours.Where(b => b.isActiveAndEnabled).ToList();
             foreach (var b in running.Where(b => !b.started && b.isActiveAndEnabled))
