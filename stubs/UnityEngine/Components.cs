@@ -39,7 +39,7 @@ namespace UnityEngine
             hitInfo = default;
             Vector3 d = direction.normalized;
             float nearest = maxDistance;
-            foreach (var c in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<CapsuleCollider>().ToList())
+            foreach (var c in Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<CapsuleCollider>())
             {
                 Vector3 m = origin - c.transform.position;
                 float b = Vector3.Dot(m, d), q = Vector3.Dot(m, m) - c.radius * c.radius, disc = b * b - q;

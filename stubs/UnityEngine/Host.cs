@@ -86,7 +86,6 @@ namespace UnityEngine
         public static void Frame()
         {
             frame++;
-            keys.Clear();
             keys.UnionWith(pressed);
             pressed.Clear();
             Time.deltaTime = (float)(FrameTime * Time.timeScale);
