@@ -1,5 +1,5 @@
 // Stand-in for the on-screen joystick package; not its code. The sticks' axes are the host's
-// (Input.GetAxis), and a stick's GUI can be hidden and shown.
+// (Input.GetAxis); no stick GUI is drawn here, so hiding and showing it changes nothing.
 using UnityEngine;
 
 public class TouchController : MonoBehaviour
@@ -14,15 +14,11 @@ public class TouchController : MonoBehaviour
 
 public class TouchStick
 {
-    internal bool hidden;
-
     public void DisableGUI()
     {
-        hidden = true;
     }
 
     public void EnableGUI()
     {
-        hidden = false;
     }
 }
