@@ -37,8 +37,9 @@ public class LevelChecker : MonoBehaviour
 
     public void UnlockedAllLevels()
     {
-        // Stores the full count, so every button is enabled on the next load.
+        // Stores the full count, here and for the next load, so a later reward stays within Levels.
         PlayerPrefs.SetInt("LevelsUnlocked", Levels.Length);
+        LevelsUnlocked = Levels.Length;
             for (int i = 0; i < Levels.Length; i++)
             {
                 Levels[i].GetComponent<Button>().interactable = true;

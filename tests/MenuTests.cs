@@ -139,6 +139,20 @@ public class MenuTests : Play
     }
 
     [Fact]
+    public void Reward_after_unlocking_all_keeps_ten_levels_for_the_next_load()
+    {
+        Load(11, "LevelSelect");
+        var output = Out();
+        Send("Level_Select", "UnlockedAllLevels");
+        Send("Level_Select", "RewardComplete");
+        Assert.Equal(10, PlayerPrefs.GetInt("LevelsUnlocked", 1));
+        Assert.Equal("", output.ToString());
+        GameManager.MenuScreen = "LevelSelect";
+        Open("1-Menu");
+        Assert.Equal(10, Unlocked());
+    }
+
+    [Fact]
     public void Escape_opens_the_exit_dialog_once_exitclose_resumes_and_Quit_quits()
     {
         Load(11);
