@@ -33,12 +33,14 @@ public class Timer : MonoBehaviour
             GameManager.UC.InGame.SetActive(false);
             GameManager.LevelFailed_Cause = "Time's up";
             GameManager.Level_Failed = true;
+            yield break;
         }
         else
         {
             TimeRemaining -= 1;
         }
-        // The timer stops once the game is over, and keeps going otherwise.
+        // Having failed the level, the timer ends above; it also stops once the game is over for
+        // another reason, and keeps going otherwise.
         if(GameManager.GameOver == false)
         {
             StartCoroutine("Timer_");

@@ -379,9 +379,10 @@ public class GameplayTests : Play
     }
 
     [Fact]
-    public void Timer_fails_at_zero_with_the_HUD_hidden()
+    public void Timer_fails_once_at_zero_with_the_HUD_hidden()
     {
         Level();
+        var output = Out();
         C<Timer>("Timer").TimeRemaining = 1;
         Enter("Zone_Instructions");
         Key(KeyCode.Return);
@@ -391,6 +392,10 @@ public class GameplayTests : Play
         Wait(3.1f);
         Assert.Equal("Time's up", Txt("Txt_Level_Failed"));
         Assert.False(On("HUD"));
+        Wait(4);
+        var lines = output.ToString().Split(System.Environment.NewLine);
+        Assert.Single(lines, l => l == "ConsoliAds ShowInterstitial 5");
+        Assert.Single(lines, l => l.StartsWith("FirebaseAnalytics LevelProgression Failed"));
     }
 
     [Fact]
