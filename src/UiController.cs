@@ -303,6 +303,7 @@ public class UIController : MonoBehaviour
 
     public void Btn_LevelSelect()
     {
+        Time.timeScale = 1;
         bartrue = true;
         Level_Load.SetActive(true);
         GameManager.MenuScreen = "LevelSelect";

@@ -110,13 +110,15 @@ public class LevelFlowTests : Play
     [InlineData("Btn_Next", "Level_Select")]
     [InlineData("Btn_LevelSelect", "Level_Select")]
     [InlineData("Btn_MainMenu", "Loading_Panel")]
-    public void Level_buttons_open_the_menu_on_the_asked_panel(string button, string panel)
+    public void Level_buttons_open_the_menu_on_the_asked_panel_with_time_running(string button, string panel)
     {
         Level();
+        Send("UI", "Btn_Pause");
         Send("UI", button);
         Assert.True(On("Level_Load"));
         Wait(0.04f);
         Assert.True(On(panel));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
