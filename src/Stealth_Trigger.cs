@@ -29,8 +29,8 @@ public class Stealth_Trigger : MonoBehaviour
 
      void OnTriggerExit(Collider col)
     {
-        // Standing up before leaving skips this, so the button and text stay visible.
-        if (col.gameObject.tag == "Player" && GameManager.IsCrouch == true)
+        // Hides on any exit, so standing up inside first still leaves nothing showing.
+        if (col.gameObject.tag == "Player")
         {
             GameManager.Txt_Sneak(false);
             GameManager.StealthButton(false);

@@ -25,13 +25,17 @@ public class GameplayTests : Play
     }
 
     [Fact]
-    public void Stealth_zone_ignores_a_standing_player_and_hides_on_a_crouched_exit()
+    public void Stealth_zone_ignores_a_standing_player_and_hides_on_exit_even_after_standing_up()
     {
         Level();
         Enter("Stealth_Zone");
         Assert.False(On("Btn_Stealth"));
         Send("UI", "Crouch_Toggle");
         Enter("Stealth_Zone");
+        Leave("Stealth_Zone");
+        Assert.False(On("Btn_Stealth") || On("Txt_Sneak"));
+        Enter("Stealth_Zone");
+        Send("UI", "Crouch_Toggle");
         Leave("Stealth_Zone");
         Assert.False(On("Btn_Stealth") || On("Txt_Sneak"));
     }
