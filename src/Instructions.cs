@@ -22,6 +22,7 @@ public class Instructions : MonoBehaviour
     void OnEnable()
     {
         Story = UC.GM.Story;
+        CurrentIndex = 0;
 
         for (int i = 0; i < ObjectToActivate.Length; i++)
         {

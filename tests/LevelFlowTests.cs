@@ -8,7 +8,7 @@ using Xunit;
 public class LevelFlowTests : Play
 {
     [Fact]
-    public void Level_start_shows_the_brothers_and_task_then_the_story_types_out_into_the_HUD()
+    public void Level_start_shows_the_brothers_and_task_then_the_story_types_out_into_the_HUD_from_its_first_line_each_time()
     {
         Load(1);
         Assert.True(On("Big_Brother") && !On("Small_Brother") && On("Companion_Small_Brother") && !On("Companion_Big_Brother"));
@@ -32,6 +32,10 @@ public class LevelFlowTests : Play
         Assert.Equal("Jhony: Stay low.", Txt("Txt_Story"));
         Key(KeyCode.Return);
         Assert.True(On("HUD") && !On("Dialogues") && !On("Instructions"));
+        C<GameManager>("GameManager").Story = new[] { "Tony: Now the yard." };
+        O("Dialogues").SetActive(true);
+        Wait(2.1f);
+        Assert.Equal("Tony: Now the yard.", Txt("Txt_Story"));
     }
 
     [Fact]
