@@ -40,9 +40,8 @@ public class Fade_ : MonoBehaviour
 
         Text_Info.text = _Info;
 
-        // The swap waits a fixed second regardless of Wait_Time, so with a longer Wait_Time the
-        // screen is not yet fully black.
-        yield return new WaitForSeconds(1f);
+        // The swap waits as long as the fade to black, so it happens behind a fully black screen.
+        yield return new WaitForSeconds(Wait_Time);
 
         for (int i = 0; i < Activate.Length; i++)
         {

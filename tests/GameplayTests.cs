@@ -217,7 +217,7 @@ public class GameplayTests : Play
         Enter("Zone_Fade");
         Assert.Equal("Later that night...", Txt("Txt_Fade_Info"));
         Assert.False(On("Spawn_Point"));
-        Wait(1);
+        Wait(2);
         Assert.True(On("Spawn_Point"));
         Assert.Equal(string.Empty, Txt("Txt_Fade_Info"));
         Assert.Equal(1f, C<Image>("Fade_Screen").canvasRenderer.GetAlpha());
@@ -333,7 +333,7 @@ public class GameplayTests : Play
         Assert.Equal(5f, Vector3.Distance(camera.position, O("Bomb").transform.position), 3);
         Assert.Equal(-5f * System.MathF.Cos(6 * System.MathF.PI / 180), camera.position.z, 3);
         GameManager.Activate_Blast = true;
-        Wait(1.1f);
+        Wait(2.1f);
         Assert.True(On("Blast") && !On("HUD"));
     }
 

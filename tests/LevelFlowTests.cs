@@ -191,7 +191,7 @@ public class LevelFlowTests : Play
         Assert.Same(O("Small_Brother"), GameManager.Current_Player);
         Assert.True(On("Small_Brother") && !On("Big_Brother"));
         Enter("Zone_Fade", "Small_Brother");
-        Wait(1);
+        Wait(2);
         Assert.Equal(O("Spawn_Point").transform.position, O("Small_Brother").transform.position);
     }
 
