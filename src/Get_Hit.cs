@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Get_Hit : MonoBehaviour
 {
-    public Get_Hit()
-    {
-
-    }
-
     void Start()
     {
 

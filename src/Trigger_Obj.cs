@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class Trigger_Obj : MonoBehaviour
 {
-    public Trigger_Obj()
-    {
-
-    }
-
     void Start ()
     {
 		
