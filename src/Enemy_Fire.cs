@@ -40,7 +40,7 @@ public class Enemy_Fire : MonoBehaviour
         {
             // With a companion present, each shot picks the companion or the player with equal
             // odds.
-            if(UnityEngine.Random.value < 0.5)
+            if(Random.value < 0.5)
             {
                 transform.LookAt(Companion.transform);
             }

@@ -67,7 +67,7 @@ public class HomeButtonControllers : MonoBehaviour
         {
             // Read only once a load has begun, since async stays null before then. A progress of
             // 0.456 shows as 45% because the cast truncates.
-            AsyncProgress.text = ((int)(async.progress * 100f) + ("%").ToString());
+            AsyncProgress.text = ((int)(async.progress * 100f) + "%");
             LoadImage.fillAmount = async.progress;
         }
     }

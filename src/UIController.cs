@@ -283,7 +283,7 @@ public class UIController : MonoBehaviour
         bartrue = true;
         
         Level_Load.SetActive(true);
-        StartCoroutine("LoadScene", SceneManager.GetActiveScene().name.ToString());
+        StartCoroutine("LoadScene", SceneManager.GetActiveScene().name);
     }
 
     public void Btn_Next()
