@@ -51,8 +51,7 @@ public class CutSceneRandomAnimation : MonoBehaviour
         int num = Random.Range(1, 5);
         if(num == Previous)
         {
-            num = Random_Num(Previous);
-            return num;
+            return Random_Num(Previous);
         }
         else
         {
